@@ -4,6 +4,10 @@ using GooglePlayGames;
 
 public class SocialScript : MonoBehaviour {
 
+	void Awake () {
+		PlayGamesPlatform.Activate ();
+	}
+
 	/// <summary>
 	/// Opens the leaderboard when signed in, otherwise starts a login that only recolours the
 	/// button.
