@@ -18,12 +18,14 @@ public class AddSplashScript : MonoBehaviour {
 	
 	/// <summary>
 	/// Moves the shared splash to the player's x at this collider's vertical centre and restarts
-	/// its first animation state.
+	/// its first animation state; the run ends there.
 	/// </summary>
 	void OnTriggerEnter2D(Collider2D other) {
 		if (other.tag == "Player") {
 			splashObject.transform.position = new Vector2(other.transform.position.x, boxCollider.bounds.center.y);
 			splashAC.Play(0);
+			ScoreManagement.saveHighscore();
+			GameObject.Find("GameController").GetComponent<GameController>().Died();
 		}
 	}
 }

@@ -90,6 +90,10 @@ public class LevelGenerator : MonoBehaviour {
 
 	}
 
+	void FixedUpdate () {
+		SetLevelSpeed (levelSpeed);
+	}
+
 	/// <summary>
 	/// Moves the whole level down; a positive speed means downward motion.
 	/// </summary>
