@@ -10,7 +10,7 @@ namespace UnityEngine {
 
 	public static class Engine {
 
-		public const float deltaTime = 0.02f;
+		internal const float deltaTime = 0.02f;
 
 		public static List<(string name, Action build)> scenes;
 		public static readonly List<GameObject> objects = new ();
