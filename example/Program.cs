@@ -17,7 +17,7 @@ public static class Program {
 			try {
 				Do (line);
 			} catch (Exception e) {
-				Console.WriteLine ((e.InnerException ?? e));
+				Console.WriteLine (e.InnerException ?? e);
 			}
 		}
 	}

@@ -53,9 +53,9 @@ public class JobTests {
 		return Engine.objects.Where (obj => obj.name == name).OrderBy (obj => obj.transform.position.y).ToArray ();
 	}
 
-	private void Touch (GameObject coin) {
+	private string Touch (GameObject coin) {
 		GameObject.Find ("Player").transform.position = coin.transform.position;
-		Do ("wait 0.02");
+		return Do ("wait 0.02");
 	}
 
 	[Fact]
@@ -186,10 +186,8 @@ public class JobTests {
 		Assert.Equal ((1, "1"), (ScoreManagement.score, Get<Text> ("PointText").text));
 		Assert.Equal (coins[0].transform.position.y, GameObject.Find ("FlyingPoints").transform.position.y);
 		Assert.False (coins[0].GetComponent<SpriteRenderer> ().enabled);
-		for (int i = 1; i < 4; i++) {
-			GameObject.Find ("Player").transform.position = coins[i].transform.position;
-			Assert.Contains ("sound coin-" + (i + 1) + "\n", Do ("wait 0.02"));
-		}
+		for (int i = 1; i < 4; i++)
+			Assert.Contains ("sound coin-" + (i + 1) + "\n", Touch (coins[i]));
 		Assert.Equal ((8, "5"), (ScoreManagement.score, Get<Text> ("PointText").text));
 	}
 
@@ -262,11 +260,11 @@ public class JobTests {
 	[Fact]
 	public void DeathNumbersOneToTenThenRoundOnesSendTheirOwnEvent () {
 		Level ();
-		foreach (int death in new[] { 1, 10, 11, 20, 100, 101, 110, 200 }) {
+		foreach ((int death, bool sent) in new[] { (1, true), (10, true), (11, false), (20, true), (100, true), (101, false), (110, false), (200, true) }) {
 			PlayerPrefs.SetInt ("DeathCount", death - 1);
 			output.GetStringBuilder ().Clear ();
 			Get<GameController> ("GameController").Died ();
-			Assert.Equal (death <= 10 || death % (death < 100 ? 10 : 100) == 0, output.ToString ().Contains ("DeathNum" + death + " "));
+			Assert.Equal (sent, output.ToString ().Contains ("DeathNum" + death + " "));
 		}
 	}
 
