@@ -18,12 +18,12 @@ public class AddSplashScript : MonoBehaviour {
 	
 	/// <summary>
 	/// Moves the shared splash to the player's x at this collider's vertical centre and restarts
-	/// its first animation state; the run ends there.
+	/// its current animation state; the run ends there.
 	/// </summary>
 	void OnTriggerEnter2D(Collider2D other) {
 		if (other.tag == "Player") {
 			splashObject.transform.position = new Vector2(other.transform.position.x, boxCollider.bounds.center.y);
-			splashAC.Play(0);
+			splashAC.Play(0, -1, 0f);
 			ScoreManagement.saveHighscore();
 			GameObject.Find("GameController").GetComponent<GameController>().Died();
 		}

@@ -243,7 +243,7 @@ public class JobTests {
 	public void FallingIntoTheWaterEndsTheRun () {
 		Level ();
 		string said = Die ();
-		Assert.Contains ("animate Splash 0\n", said);
+		Assert.Contains ("animate Splash 0 at 0\n", said);
 		Assert.Equal ((3f, 0f), (GameObject.Find ("Splash").transform.position.x, GameObject.Find ("Splash").transform.position.y));
 		Assert.Equal (1, PlayerPrefs.GetInt ("DeathCount", 0));
 		Assert.Contains ("analytics Game:GameOver:Score 0\nanalytics Game:GameOver:DeathNum1 0\n", said);

@@ -66,8 +66,12 @@ namespace UnityEngine {
 
 		private Dictionary<string, bool> bools;
 
-		public void Play (int stateNameHash) {
-			Console.WriteLine ("animate " + gameObject.name + " " + stateNameHash);
+		/// <summary>
+		/// Hash 0 keeps the current state and the default time keeps its place, so Play (0) alone changes nothing.
+		/// </summary>
+		public void Play (int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity) {
+			if (stateNameHash != 0 || !float.IsNegativeInfinity (normalizedTime))
+				Console.WriteLine ("animate " + gameObject.name + " " + stateNameHash + " at " + normalizedTime);
 		}
 
 		public void SetBool (string name, bool value) {
