@@ -36,7 +36,7 @@ public class AudioManager : MonoBehaviour
 
 	private static void PlaySourceClip (AudioSource source, AudioClip clip)
 	{
-		source.clip = clip as AudioClip;
+		source.clip = clip;
 		source.Play ();
 	}
 
