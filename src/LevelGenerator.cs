@@ -43,8 +43,7 @@ public class LevelGenerator : MonoBehaviour {
 		// Makes 10 times 4 = 40 rows; each row always gets two side walls.
 		for (int i = 1; i <= gameHeight * distanceBetweenPlatforms; i++) {	// We want to generate a certain amount of blocks
 
-			// Uses the literal 4, which matches distanceBetweenPlatforms only while it stays 4.
-			if (i % 4 == 0) { // We dont want a platform at every distance y
+			if (i % distanceBetweenPlatforms == 0) { // We dont want a platform at every distance y
 				GameObject platform = Instantiate (this.platform, new Vector2 (0, platformLocation + i), Quaternion.identity) as GameObject;
 				PlatformScript platformScript = platform.GetComponent<PlatformScript>();
 				
